@@ -1,0 +1,17 @@
+using RestSharp;
+using Serilog;
+
+namespace Clients.General.Extensions;
+
+public static class RestClientExtensions
+{
+    public static RestResponse<T> Execute<T>(this RestClient client, RestRequest request, ILogger logger)
+    {
+        var response = client.Execute<T>(request);
+        if (!response.IsSuccessful)
+            logger.Error(response.ErrorException,
+                "{Method} {Resource} failed with {StatusCode}: {ErrorMessage}",
+                request.Method, request.Resource, response.StatusCode, response.ErrorMessage);
+        return response;
+    }
+}
